@@ -20,11 +20,11 @@ public class BossMove : MonoBehaviour
     void Update()
     {
         // Direction is recomputed every frame; when the boss is level with the player on an axis,
-        // the reset value of 1 keeps it pushing on that axis.
+        // the reset value of 0 stops it pushing on that axis.
         Vector3 pp = player.transform.position;
         Vector3 p = transform.position;
-        key_x = 1;
-        key_z = 1; 
+        key_x = 0;
+        key_z = 0; 
         if (pp.x > p.x){
             key_x = 1;
         }

@@ -16,9 +16,7 @@ public class enemy : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        // The tag check is for "Palyer", so only objects tagged with that spelling destroy the
-        // linked spawner.
-        if(other.tag == "Palyer")
+        if(other.tag == "Player")
         { 
             Destroy(enemy_spawn); 
         }
