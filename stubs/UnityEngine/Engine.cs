@@ -56,11 +56,6 @@ namespace UnityEngine
             Contact(b, a);
         }
 
-        public static int Count<T>()
-        {
-            return objects.Count(o => o.GetComponent<T>() != null);
-        }
-
         static void Contact(GameObject self, GameObject other)
         {
             foreach (var script in self.components.OfType<MonoBehaviour>().ToList())

@@ -33,7 +33,13 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.objects.SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            return FindObjectsOfType<T>().FirstOrDefault();
+        }
+
+        // The host's look at the scene: every live component of that type.
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Engine.objects.SelectMany(o => o.components).OfType<T>().ToArray();
         }
     }
 
