@@ -90,13 +90,16 @@ namespace UnityEngine
         internal static T Nearest<T>(Vector3 origin, Vector3 direction, float distance, int mask, bool flat) where T : Component
         {
             T nearest = null;
+            if (flat)
+            {
+                direction.z = 0;
+            }
             foreach (var hit in objects.SelectMany(o => o.components.OfType<T>()))
             {
                 Vector3 d = hit.transform.position - origin;
                 if (flat)
                 {
                     d.z = 0;
-                    direction.z = 0;
                 }
                 float along = d.x * direction.x + d.y * direction.y + d.z * direction.z;
                 Vector3 off = d - direction * along;
