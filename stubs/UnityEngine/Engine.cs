@@ -58,13 +58,15 @@ namespace UnityEngine
 
         static void Contact(GameObject self, GameObject other)
         {
+            var collider = other.GetComponent<Collider>();
+            var collider2D = other.GetComponent<Collider2D>();
             foreach (var script in self.components.OfType<MonoBehaviour>().ToList())
             {
-                if (other.GetComponent<Collider>() is Collider collider)
+                if (collider != null)
                 {
                     Send(script, "OnTriggerEnter", collider);
                 }
-                if (other.GetComponent<Collider2D>() is Collider2D collider2D)
+                if (collider2D != null)
                 {
                     Send(script, "OnTriggerEnter2D", collider2D);
                 }
