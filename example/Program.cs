@@ -65,7 +65,7 @@ Engine.Touch(player, UnityEngine.Object.FindObjectsOfType<enemy>().Last().gameOb
 Frames(300);
 Console.WriteLine($"J8 player touched an enemy: spawners left {UnityEngine.Object.FindObjectsOfType<EnemySpawner>().Length}, enemies still {Enemies()}");
 
-foreach (var area in new[] { "start", "stair", "stair", "start" })
+foreach (var area in new[] { "start", "stair", "stair", "start", "start", "stair", "start" })
 {
     Engine.Touch(player, Body(area, 0, 0, 0));
     Console.WriteLine($"J9 entered {area}: track 0 playing {music.audiosource[0].isPlaying}, track 1 playing {music.audiosource[1].isPlaying}");

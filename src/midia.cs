@@ -29,9 +29,9 @@ public class midia : MonoBehaviour
             {
                 audiosource[1].Stop();
                 audiosource[0].Play();
-                if(count_boss == 1)
+                if(count_boss > 0)
                 {
-                    count_boss--; 
+                    count_boss = 0; 
                 }
             }
             count_start++;
@@ -43,9 +43,9 @@ public class midia : MonoBehaviour
                 audiosource[0].Stop();
                 // The argument is a delay in samples, so 1 means effectively immediate.
                 audiosource[1].Play(1);
-                if(count_start == 1)
+                if(count_start > 0)
                 {
-                    count_start--;
+                    count_start = 0;
                 }
             }
             count_boss++;

@@ -222,7 +222,7 @@ public class JobTests
         music.audiosource = new[] { player.AddComponent<AudioSource>(), player.AddComponent<AudioSource>() };
         var start = Body("start", 0, 0, 0);
         var stair = Body("stair", 0, 0, 0);
-        foreach (var (area, playing) in new[] { (start, 0), (stair, 1), (stair, 1), (start, 0) })
+        foreach (var (area, playing) in new[] { (start, 0), (stair, 1), (stair, 1), (start, 0), (start, 0), (stair, 1), (start, 0) })
         {
             Engine.Touch(player, area);
             Assert.True(music.audiosource[playing].isPlaying);
