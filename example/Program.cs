@@ -95,10 +95,12 @@ Engine.Touch(player, Body("gassi", 0, 0, 0));
 Engine.Touch(player, Body("goal", 0, 0, 0));
 Console.WriteLine($"J2 scene asked after gassi, then goal: {Engine.SceneAsked}");
 
+Frames(1, KeyCode.RightArrow);
 new GameObject().AddComponent<retry>();
+Frames(10, KeyCode.RightArrow);
 Frames(10);
-Console.WriteLine($"J11 clear screen, no key: scene asked still {Engine.SceneAsked}");
+Console.WriteLine($"J11 clear screen, an arrow still held from play, then no key: scene asked still {Engine.SceneAsked}");
 Frames(1, KeyCode.Space);
-Console.WriteLine($"J11 a key held: scene asked {Engine.SceneAsked}");
+Console.WriteLine($"J11 a key pressed: scene asked {Engine.SceneAsked}");
 Engine.Touch(exit, player);
 Console.WriteLine($"J10 quit asked: {Engine.QuitAsked}");

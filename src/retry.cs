@@ -12,8 +12,8 @@ public class retry : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Any held key or mouse button reloads the main scene on the first frame it is down.
-        if(Input.anyKey)
+        // Any key or mouse button reloads the main scene on the first frame it is down.
+        if(Input.anyKeyDown)
         {
             SceneManager.LoadScene("SampleScene");
         }    

@@ -240,7 +240,9 @@ public class JobTests
     [Fact]
     public void J11_AnyKeyOnTheRetryScreenLoadsSampleScene()
     {
+        Frames(1, KeyCode.RightArrow);
         new GameObject().AddComponent<retry>();
+        Frames(3, KeyCode.RightArrow);
         Frames(3);
         Assert.Null(Engine.SceneAsked);
         Frames(1, KeyCode.E);
