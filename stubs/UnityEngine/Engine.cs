@@ -120,7 +120,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool anyKeyDown => Engine.held.Any(key => !Engine.heldBefore.Contains(key));
+        public static bool anyKeyDown => Engine.held.Any(GetKeyDown);
 
         public static bool GetKey(KeyCode key) => Engine.held.Contains(key);
 
