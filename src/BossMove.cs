@@ -40,8 +40,6 @@ public class BossMove : MonoBehaviour
         {
             key_z = -1;
         }
-        float A = Mathf.Abs(rigid.velocity.x);
-        float B = Mathf.Abs(rigid.velocity.z);
         rigid.AddForce(transform.right * key_x * boss_speed);
         rigid.AddForce(transform.forward * key_z * boss_speed);
         // Falling below -20 removes the boss, so knocking it off the stage ends the chase.

@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class PlayerController : MonoBehaviour
 {
-    private Physics Physics;
     private Rigidbody rigid;
     private Animator animator;
     [SerializeField] private float jumpforce = 1200f;
@@ -19,8 +18,6 @@ public class PlayerController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float A = rigid.velocity.x;
-        float B = rigid.velocity.y;
         // Jumping requires vertical speed exactly 0, which usually holds only while resting on the
         // ground.
         if (Input.GetKeyDown(KeyCode.UpArrow) && rigid.velocity.y == 0) 
@@ -35,16 +32,11 @@ public class PlayerController : MonoBehaviour
             walkforce = 30;
             maxwalkspeed = 5;
             KEY = 1;
-            if (!Input.GetKey(KeyCode.LeftShift))
-            {
-                float A1 = rigid.velocity.y;
-            }
             if (Input.GetKey(KeyCode.LeftShift))
             {
                 walkforce = 60;
                 maxwalkspeed = 15;
                 KEY = 1;
-                float A1 = rigid.velocity.y;
             }
         }
         
@@ -53,16 +45,11 @@ public class PlayerController : MonoBehaviour
             walkforce = 30;
             maxwalkspeed = 5;
             KEY = -1; 
-            if (!Input.GetKey(KeyCode.LeftShift))
-            {
-                float A1 = rigid.velocity.y;
-            }
             if (Input.GetKey(KeyCode.LeftShift))
             {
                 walkforce = 60;
                 maxwalkspeed = 15;
                 KEY = -1;
-                float A1 = rigid.velocity.y;
             }
         }
         // Force is added only below the speed cap, so a sprint top speed of 15 drops back to 5
@@ -94,7 +81,6 @@ public class PlayerController : MonoBehaviour
         {
             RaycastHit2D hit;
             Vector3 direction = transform.TransformDirection(Vector3.right);
-            Vector3 start_point = transform.position;
             // Physics2D casts ignore 3D colliders, so this only hits 2D bodies. Anything within 3
             // units on layer 1 is moved to (0, -10, 0).
             if (Physics2D.Raycast(transform.position, direction, 3.0f) == true)
@@ -106,12 +92,6 @@ public class PlayerController : MonoBehaviour
                     hit.transform.position = new Vector3(0f, -10f, 0f);
                 }
             }
-        }
-           
-        if (rigid.velocity.y == 0)
-        {
-            float A1 = rigid.velocity.x;
-
         }
         // Falling below -30 teleports the player back to the respawn point.
         if (transform.position.y < -30f)

@@ -3,7 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class Playercon : MonoBehaviour
 {
-    private Physics Physics;
     private Rigidbody rigid;
     [SerializeField] private float jumpforce = 1200f;
     [SerializeField] private float walkforce = 30f;
@@ -107,7 +106,6 @@ public class Playercon : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        bool boolean = other.tag == "end";
         // Hazards (gassi) and enemies load the death scene, and goal loads the clear scene. These
         // tags must match exactly.
         if (other.tag == "gassi" || other.tag == "enemy")
