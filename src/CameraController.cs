@@ -76,14 +76,12 @@ public class CameraController : MonoBehaviour
         {
             KEY_Y = -1;
         }
-        bool Is_top;
         Vector3 direction = transform.TransformDirection(Vector3.forward);
         // The ray has no layer mask, so any collider ahead within ray_lenght counts as an
-        // obstruction. Is_top repeats the same cast and is always true here.
+        // obstruction.
         if (Physics.Raycast(transform.position,direction, ray_lenght))
         {
             KEY_Z = 1;
-            Is_top = Physics.Raycast(transform.position, direction, ray_lenght);
 
             // While blocked, the camera backs away unless it is already more than len_in_z behind
             // the player, in which case it moves forward with an extra fixed step and lowers to
@@ -93,7 +91,7 @@ public class CameraController : MonoBehaviour
                 KEY_Z = -1;
                 high = 2;
             }
-            else if (Is_top)
+            else
             {
                 KEY_Z = 1;
                 high = 2f;
