@@ -22,17 +22,17 @@ public class Playercon : MonoBehaviour
         {
             rigid.AddForce(transform.up * jumpforce);
         }
-        int x_rotate = 0;
+        int x_direction = 0;
         if (Input.GetKey(KeyCode.RightArrow))
         {
             walkforce = 30;
             maxwalkspeed = 5;
-            x_rotate = 1;
+            x_direction = 1;
             if (Input.GetKey(KeyCode.LeftShift))
             {
                 walkforce = 60;
                 maxwalkspeed = 15;
-                x_rotate = 1;
+                x_direction = 1;
             }
         }
 
@@ -42,60 +42,60 @@ public class Playercon : MonoBehaviour
         {
             walkforce = 30;
             maxwalkspeed = 5;
-            x_rotate = -1;
+            x_direction = -1;
             if (Input.GetKey(KeyCode.LeftShift) && transform.position.x > -20)
             {
                 walkforce = 60;
                 maxwalkspeed = 15;
-                x_rotate = -1;
+                x_direction = -1;
             }
         }
-        int z_rotate = 0;
+        int z_direction = 0;
         // Forward and back movement uses half the walking force and replaces any sprint values set
         // above, so moving diagonally cancels the sprint.
         if (Input.GetKey(KeyCode.UpArrow))
         {
             walkforce = 15;
             maxwalkspeed = 5;
-            z_rotate = 1;
+            z_direction = 1;
         }
         // z > -30 limits how far the player can move backward.
         if (Input.GetKey(KeyCode.DownArrow) && transform.position.z > -30)
         {
             walkforce = 15;
             maxwalkspeed = 5;
-            z_rotate = -1;
+            z_direction = -1;
         }
         float abs_x = Mathf.Abs(rigid.velocity.x);
         // z is capped before x; both use whichever maxwalkspeed was set last this frame.
         if (Mathf.Abs(rigid.velocity.z) < maxwalkspeed)
         {
-            rigid.AddForce(transform.forward * z_rotate * walkforce);
+            rigid.AddForce(transform.forward * z_direction * walkforce);
         }
         else
         {
             if (rigid.velocity.z > 0 && Input.GetKey(KeyCode.DownArrow))
             {
-                rigid.AddForce(transform.forward * z_rotate * walkforce);
+                rigid.AddForce(transform.forward * z_direction * walkforce);
             }
             if (rigid.velocity.z < 0 && Input.GetKey(KeyCode.UpArrow))
             {
-                rigid.AddForce(transform.forward * z_rotate * walkforce);
+                rigid.AddForce(transform.forward * z_direction * walkforce);
             }
         }
         if (abs_x < maxwalkspeed)
         {
-            rigid.AddForce(transform.right * x_rotate * walkforce);
+            rigid.AddForce(transform.right * x_direction * walkforce);
         }
         else
         {
             if (rigid.velocity.x > 0 && Input.GetKey(KeyCode.LeftArrow))
             {
-                rigid.AddForce(transform.right * x_rotate * walkforce);
+                rigid.AddForce(transform.right * x_direction * walkforce);
             }
             if (rigid.velocity.x < 0 && Input.GetKey(KeyCode.RightArrow))
             {
-                rigid.AddForce(transform.right * x_rotate * walkforce);
+                rigid.AddForce(transform.right * x_direction * walkforce);
             }
         }
         // A fall below -30 respawns the player at (0, 2, 0) instead of ending the run.
